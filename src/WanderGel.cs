@@ -1,0 +1,126 @@
+using UnityEngine;
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+/// <summary>
+/// Wanders in one of four directions per interval, turning off walls, and hurts the player on
+/// contact.
+/// </summary>
+public class WanderGel : MonoBehaviour
+{
+    public float timeForDirection = 1f;
+    public float damage = 0.5f;
+    public LayerMask dontHitThis;
+
+    private List<Vector2> directions = new List<Vector2>();
+    private int direction;
+    private float t;
+    private bool getOffWall;
+    private Movement mv;
+
+    void Start() {
+        mv = GetComponent<Movement>();
+        directions.Add(new Vector2(1, 0));
+        directions.Add(new Vector2(-1, 0));
+        directions.Add(new Vector2(0, 1));
+        directions.Add(new Vector2(0, -1));
+        // Index 4 is a zero vector that is reachable only through the wall-turn arithmetic, and
+        // the random picks never choose it.
+        directions.Add(new Vector2(0, 0));
+        StartCoroutine(WanderCoroutine());
+    }
+
+    void Update() { }
+
+    // Trigger of the additional box for attacking
+    void OnTriggerEnter(Collider collision) {
+        GameObject player = collision.gameObject.transform.parent.gameObject;
+
+        // All we care about are the Player.
+        bool isPlayer = player.GetComponent<ArrowKeyMovement>() != null;
+        if (isPlayer) {
+            Vector3 p_pos = player.transform.position;
+
+            //Get the difference in the x and y
+            float x_diff = Mathf.Abs(p_pos.x - transform.position.x);
+            float y_diff = Mathf.Abs(p_pos.y - transform.position.y);
+
+            //Check the player's position relative to the enemy
+            if (x_diff > y_diff) {
+                //East or West
+                if (p_pos.x > transform.position.x) {
+                    player.GetComponent<HealthSystem>().TakeDamage(damage, 1, 0);
+                }
+                else {
+                    player.GetComponent<HealthSystem>().TakeDamage(damage, -1, 0);
+                }
+            }
+            else {
+                //North or South
+                if (p_pos.y > transform.position.y) {
+                    player.GetComponent<HealthSystem>().TakeDamage(damage, 0, 1);
+                }
+                else {
+                    player.GetComponent<HealthSystem>().TakeDamage(damage, 0, -1);
+                }
+            }
+        }
+    }
+
+    void OnCollisionStay(Collision collision) {
+        if (!getOffWall) {
+            // This turns to the paired opposite direction: 0 and 1 swap, and 2 and 3 swap. A value
+            // of 4 becomes 3.
+            direction = (direction + (int)Mathf.Pow(-1, direction % 2)) % 5;
+
+            //buffer to get off the wall
+            while (Physics.Raycast(transform.position, directions[direction], 1f, dontHitThis)) {
+                // C# % keeps the sign, so stepping down from 0 gives -1 and an out-of-range index.
+                direction = (direction - 1) % 5;
+            }
+
+            getOffWall = true;
+            // Turning is suppressed for 4 frames so the enemy can move away before the next
+            // collision can turn it again.
+            StartCoroutine(LetEmMove());
+        }
+    }
+
+    IEnumerator LetEmMove() {
+        for (int t = 0; t < 4; t++) {
+            yield return null;
+        }
+        getOffWall = false;
+    }
+
+    IEnumerator WanderCoroutine() {
+        while (true) {
+            direction = (int)UnityEngine.Random.Range(0f, 4f);
+
+            // A direction is rerolled until the 1-unit probe along the masked layers is clear, and
+            // it loops forever if every side is blocked.
+            while (Physics.Raycast(transform.position, directions[direction], 1f, dontHitThis)) {
+                direction = (int)UnityEngine.Random.Range(0f, 4f);
+            }
+
+            for (t = 0; t < timeForDirection; t += Time.deltaTime) { //for Xs seconds, go direction
+                if (!mv.DisableMovement) {
+                    if (direction == 0) { //right
+                        mv.MoveHorizontal(directions[0], -1);
+                    }
+                    else if (direction == 1) { //left
+                        mv.MoveHorizontal(directions[1], -1);
+                    }
+                    else if (direction == 2) { //up
+                        mv.MoveVertical(directions[2], -1);
+                    }
+                    else { //down
+                        mv.MoveVertical(directions[3], -1);
+                    }
+                }
+                yield return null;
+            }
+        }
+    }
+}

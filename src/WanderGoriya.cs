@@ -1,0 +1,135 @@
+using UnityEngine;
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+/// <summary>
+/// Same wandering as the other enemies, and it also drives the walk animation from the chosen
+/// direction.
+/// </summary>
+public class WanderGoriya : MonoBehaviour
+{
+    public float timeForDirection = 1f;
+    public float damage = 0.5f;
+    public LayerMask dontHitThis;
+
+    private List<Vector2> directions = new List<Vector2>();
+    private int direction;
+    private float t;
+    private bool getOffWall;
+    private Movement mv;
+    private Animator animator;
+
+    void Start() {
+        mv = GetComponent<Movement>();
+        animator = GetComponent<Animator>();
+        directions.Add(new Vector2(1, 0));
+        directions.Add(new Vector2(-1, 0));
+        directions.Add(new Vector2(0, 1));
+        directions.Add(new Vector2(0, -1));
+        // Two wander coroutines run and share direction and t, so they overwrite each other's
+        // picks.
+        StartCoroutine(WanderCoroutine());
+        StartCoroutine(WanderCoroutine());
+    }
+
+    void Update() { }
+
+    // Trigger of the additional box for attacking
+    void OnTriggerEnter(Collider collision) {
+        GameObject player = collision.gameObject.transform.parent.gameObject;
+
+        // All we care about are the Player.
+        bool isPlayer = player.GetComponent<ArrowKeyMovement>() != null;
+        if (isPlayer) {
+            Vector3 p_pos = player.transform.position;
+
+            //Get the difference in the x and y
+            float x_diff = Mathf.Abs(p_pos.x - transform.position.x);
+            float y_diff = Mathf.Abs(p_pos.y - transform.position.y);
+
+            //Check the player's position relative to the enemy
+            if (x_diff > y_diff) {
+                //East or West
+                if (p_pos.x > transform.position.x) {
+                    player.GetComponent<HealthSystem>().TakeDamage(damage, 1, 0);
+                }
+                else {
+                    player.GetComponent<HealthSystem>().TakeDamage(damage, -1, 0);
+                }
+            }
+            else {
+                //North or South
+                if (p_pos.y > transform.position.y) {
+                    player.GetComponent<HealthSystem>().TakeDamage(damage, 0, 1);
+                }
+                else {
+                    player.GetComponent<HealthSystem>().TakeDamage(damage, 0, -1);
+                }
+            }
+        }
+    }
+
+    void OnCollisionStay(Collision collision) {
+        if (!getOffWall) {
+            // There is no wrap here: direction 3 becomes 4, which is past the four-entry list.
+            direction = direction + (int)Mathf.Pow(-1, direction % 2);
+
+            //buffer to get off the wall
+            while (Physics.Raycast(transform.position, directions[direction], 1f, dontHitThis)) {
+                // Stepping down from 0 gives -1 here too, because C# % keeps the sign.
+                direction = (direction - 1) % 4;
+            }
+
+            getOffWall = true;
+            StartCoroutine(LetEmMove());
+        }
+    }
+
+    IEnumerator LetEmMove() {
+        // Turning is paused for 8 frames, which is longer than the 4 frames the other wanderers
+        // use.
+        for (int t = 0; t < 8; t++) {
+            yield return null;
+        }
+        getOffWall = false;
+    }
+
+    IEnumerator WanderCoroutine() {
+        while (true) {
+            direction = (int)UnityEngine.Random.Range(0f, 4f);
+
+            while (Physics.Raycast(transform.position, directions[direction], 1f, dontHitThis)) {
+                direction = (int)UnityEngine.Random.Range(0f, 4f);
+            }
+
+            for (t = 0; t < timeForDirection; t += Time.deltaTime) { //for Xs seconds, go direction
+                if (!mv.DisableMovement) {
+                    if (direction == 3) { //down
+                        mv.MoveVertical(new Vector2(0, -1), -1);
+                        // Both animator floats are set on every step so that a stale axis value
+                        // never remains.
+                        animator.SetFloat("vertical_velocity", -1);
+                        animator.SetFloat("horizontal_velocity", 0);
+                    }
+                    else if (direction == 2) { //up
+                        mv.MoveVertical(new Vector2(0, 1), -1);
+                        animator.SetFloat("horizontal_velocity", 0);
+                        animator.SetFloat("vertical_velocity", 1);
+                    }
+                    else if (direction == 1) { //left
+                        mv.MoveHorizontal(new Vector2(-1, 0), -1);
+                        animator.SetFloat("horizontal_velocity", -1);
+                        animator.SetFloat("vertical_velocity", 0);
+                    }
+                    else { //right
+                        mv.MoveHorizontal(new Vector2(1, 0), -1);
+                        animator.SetFloat("horizontal_velocity", 1);
+                        animator.SetFloat("vertical_velocity", 0);
+                    }
+                }
+                yield return null;
+            }
+        }
+    }
+}

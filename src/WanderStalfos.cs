@@ -1,0 +1,121 @@
+using UnityEngine;
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+/// <summary>
+/// Four-way wanderer that turns off walls and hurts the player on contact, the same as the other
+/// melee enemies.
+/// </summary>
+public class WanderStalfos : MonoBehaviour
+{
+    public float timeForDirection = 1f;
+    public float damage = 0.5f;
+    public LayerMask dontHitThis;
+
+    private List<Vector2> directions = new List<Vector2>();
+    private int direction;
+    private float t;
+    private bool getOffWall;
+    private Movement mv;
+
+    void Start() {
+        mv = GetComponent<Movement>();
+        directions.Add(new Vector2(1, 0));
+        directions.Add(new Vector2(-1, 0));
+        directions.Add(new Vector2(0, 1));
+        directions.Add(new Vector2(0, -1));
+        StartCoroutine(WanderCoroutine());
+    }
+
+    void Update() { }
+
+    // Trigger of the additional box for attacking
+    void OnTriggerEnter(Collider collision) {
+        GameObject player = collision.gameObject.transform.parent.gameObject;
+
+        // All we care about are the Player.
+        bool isPlayer = player.GetComponent<ArrowKeyMovement>() != null;
+        if (isPlayer) {
+            Vector3 p_pos = player.transform.position;
+
+            //Get the difference in the x and y
+            float x_diff = Mathf.Abs(p_pos.x - transform.position.x);
+            float y_diff = Mathf.Abs(p_pos.y - transform.position.y);
+
+            //Check the player's position relative to the enemy
+            if (x_diff > y_diff) {
+                //East or West
+                if (p_pos.x > transform.position.x) {
+                    player.GetComponent<HealthSystem>().TakeDamage(damage, 1, 0);
+                }
+                else {
+                    player.GetComponent<HealthSystem>().TakeDamage(damage, -1, 0);
+                }
+            }
+            else {
+                //North or South
+                if (p_pos.y > transform.position.y) {
+                    player.GetComponent<HealthSystem>().TakeDamage(damage, 0, 1);
+                }
+                else {
+                    player.GetComponent<HealthSystem>().TakeDamage(damage, 0, -1);
+                }
+            }
+        }
+    }
+
+    void OnCollisionStay(Collision collision) {
+        if (!getOffWall) {
+            // Both 0 and 1 flip to 1 here; (-1)^0 = 1, so 0 becomes 1, while 1 becomes 0, 2
+            // becomes 3, and 3 becomes 4, which is past the end of the list.
+            direction = direction + (int)Mathf.Pow(-1, direction % 2);
+
+            //buffer to get off the wall
+            while (Physics.Raycast(transform.position, directions[direction], 1f, dontHitThis)) {
+                // The -1 result when stepping down from 0 goes out of range in the same way.
+                direction = (direction - 1) % 4;
+            }
+
+            getOffWall = true;
+            StartCoroutine(LetEmMove());
+        }
+    }
+
+    IEnumerator LetEmMove() {
+        for (int t = 0; t < 4; t++) {
+            yield return null;
+        }
+        getOffWall = false;
+    }
+
+    IEnumerator WanderCoroutine() {
+        while (true) {
+            direction = (int)UnityEngine.Random.Range(0f, 4f);
+
+            // This loops forever if all four directions are blocked within 1 unit.
+            while (Physics.Raycast(transform.position, directions[direction], 1f, dontHitThis)) {
+                direction = (int)UnityEngine.Random.Range(0f, 4f);
+            }
+
+            for (t = 0; t < timeForDirection; t += Time.deltaTime) { //for Xs seconds, go direction
+                if (!mv.DisableMovement) {
+                    if (direction == 0) { //right
+                        mv.MoveHorizontal(directions[0], -1);
+                    }
+                    else if (direction == 1) { //left
+                        mv.MoveHorizontal(directions[1], -1);
+                    }
+                    else if (direction == 2) { //up
+                        mv.MoveVertical(directions[2], -1);
+                    }
+                    else { //down
+                        mv.MoveVertical(directions[3], -1);
+                    }
+                }
+
+                yield return null;
+            }
+        }
+    }
+}
