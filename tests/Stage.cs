@@ -1,0 +1,74 @@
+// Shared set-up: a cleared stand-in with the room's layer settings and a main camera.
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public abstract class Stage
+{
+    protected readonly GameObject camera;
+
+    protected Stage()
+    {
+        Engine.Clear();
+        Room.Settings();
+        camera = new GameObject { tag = "MainCamera" };
+        camera.AddComponent<Camera>();
+        camera.transform.position = new Vector3(7.5f, 5, -10);
+    }
+
+    protected static void Press(int frames, params KeyCode[] keys)
+    {
+        Engine.Hold(keys);
+        Engine.Frame(frames);
+        Engine.ReleaseAll();
+    }
+
+    protected static void At(float x, float y, GameObject thing)
+    {
+        Assert.Equal(x, thing.transform.position.x, 2);
+        Assert.Equal(y, thing.transform.position.y, 2);
+    }
+
+    protected static GameObject Wall(float x, float y)
+    {
+        return Room.Make("Wall", "Wall", x, y, true);
+    }
+
+    /// <summary>
+    /// An enemy that stands still: health and a body, no wanderer.
+    /// </summary>
+    protected static GameObject Target(float x, float y)
+    {
+        GameObject target = Room.Make("Target", "enemy", x, y, true);
+        target.AddComponent<Rigidbody>();
+        target.AddComponent<Movement>();
+        target.AddComponent<HealthSystem>();
+        return target;
+    }
+
+    protected static float Health(GameObject thing)
+    {
+        return thing.GetComponent<HealthSystem>().GetCurrentHealth();
+    }
+
+    protected static int Count<T>() where T : Object
+    {
+        return Object.FindObjectsOfType<T>().Length;
+    }
+
+    /// <summary>
+    /// The engine's error lines written while the frames run.
+    /// </summary>
+    protected static string Errors(int frames)
+    {
+        TextWriter before = System.Console.Error;
+        StringWriter log = new StringWriter();
+        System.Console.SetError(log);
+        Engine.Frame(frames);
+        System.Console.SetError(before);
+        return string.Join("\n", log.ToString().Split('\n').Where(l => l.StartsWith("Error")));
+    }
+}
