@@ -2,21 +2,40 @@
 using System.IO;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 public abstract class Stage
 {
-    protected readonly GameObject camera;
+    protected GameObject camera;
+    protected int loads;
 
     protected Stage()
     {
         Engine.Clear();
         Room.Settings();
+        MakeCamera();
+    }
+
+    void MakeCamera()
+    {
         camera = new GameObject { tag = "MainCamera" };
         camera.AddComponent<Camera>();
         camera.transform.position = new Vector3(7.5f, 5, -10);
+    }
+
+    /// <summary>
+    /// Starts the scenes; each load is counted and gets a new camera.
+    /// </summary>
+    protected void Begin(params string[] scenes)
+    {
+        SceneManager.sceneLoaded += scene => {
+            loads++;
+            MakeCamera();
+        };
+        Engine.Begin(scenes);
     }
 
     protected static void Press(int frames, params KeyCode[] keys)
@@ -49,6 +68,11 @@ public abstract class Stage
         return target;
     }
 
+    protected static void Face(GameObject player, string way)
+    {
+        player.GetComponent<SpriteRenderer>().sprite = new Sprite { name = "player_" + way };
+    }
+
     protected static float Health(GameObject thing)
     {
         return thing.GetComponent<HealthSystem>().GetCurrentHealth();
@@ -60,15 +84,15 @@ public abstract class Stage
     }
 
     /// <summary>
-    /// The engine's error lines written while the frames run.
+    /// The engine's log lines, starting with the given text, written while the frames run.
     /// </summary>
-    protected static string Errors(int frames)
+    protected static string Log(string start, int frames)
     {
         TextWriter before = System.Console.Error;
         StringWriter log = new StringWriter();
         System.Console.SetError(log);
         Engine.Frame(frames);
         System.Console.SetError(before);
-        return string.Join("\n", log.ToString().Split('\n').Where(l => l.StartsWith("Error")));
+        return string.Join("\n", log.ToString().Split('\n').Where(l => l.StartsWith(start)));
     }
 }
