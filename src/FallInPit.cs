@@ -25,7 +25,7 @@ public class FallInPit : MonoBehaviour
         t += Time.deltaTime;
       }
       player.transform.localScale = new Vector3(1, 1, 1);
-      player.transform.position =  Camera.main.transform.position-new Vector3(0, 5, 0);
+      player.transform.position = new Vector3(Camera.main.transform.position.x, Camera.main.transform.position.y - 5, 0);
       player.GetComponent<Movement>().DisableMovement = false;
       // damage does not check Invincible, so this point is lost even though the fall set
       // Invincible to true.

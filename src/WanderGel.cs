@@ -76,8 +76,8 @@ public class WanderGel : MonoBehaviour
 
             //buffer to get off the wall
             while (Physics.Raycast(transform.position, directions[direction], 1f, dontHitThis)) {
-                // C# % keeps the sign, so stepping down from 0 gives -1 and an out-of-range index.
-                direction = (direction - 1) % 5;
+                // Steps down one way, wrapping from 0 round to 4.
+                direction = (direction + 4) % 5;
             }
 
             getOffWall = true;

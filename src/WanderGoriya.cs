@@ -72,13 +72,13 @@ public class WanderGoriya : MonoBehaviour
 
     void OnCollisionStay(Collision collision) {
         if (!getOffWall) {
-            // There is no wrap here: direction 3 becomes 4, which is past the four-entry list.
+            // This turns to the paired opposite direction: 0 and 1 swap, and 2 and 3 swap.
             direction = direction + (int)Mathf.Pow(-1, direction % 2);
 
             //buffer to get off the wall
             while (Physics.Raycast(transform.position, directions[direction], 1f, dontHitThis)) {
-                // Stepping down from 0 gives -1 here too, because C# % keeps the sign.
-                direction = (direction - 1) % 4;
+                // Steps down one way, wrapping from 0 round to 3.
+                direction = (direction + 3) % 4;
             }
 
             getOffWall = true;

@@ -67,14 +67,13 @@ public class WanderStalfos : MonoBehaviour
 
     void OnCollisionStay(Collision collision) {
         if (!getOffWall) {
-            // Both 0 and 1 flip to 1 here; (-1)^0 = 1, so 0 becomes 1, while 1 becomes 0, 2
-            // becomes 3, and 3 becomes 4, which is past the end of the list.
+            // This turns to the paired opposite direction: 0 and 1 swap, and 2 and 3 swap.
             direction = direction + (int)Mathf.Pow(-1, direction % 2);
 
             //buffer to get off the wall
             while (Physics.Raycast(transform.position, directions[direction], 1f, dontHitThis)) {
-                // The -1 result when stepping down from 0 goes out of range in the same way.
-                direction = (direction - 1) % 4;
+                // Steps down one way, wrapping from 0 round to 3.
+                direction = (direction + 3) % 4;
             }
 
             getOffWall = true;
