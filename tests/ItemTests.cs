@@ -73,26 +73,32 @@ public class ItemTests : Stage
     [Fact]
     public void DestroyedEnemiesDropButNotOnQuit()
     {
-        Random.InitState(7);
-        GameObject key = Room.Pickup("Key", "key");
-        key.AddComponent<Probe>();
-        List<GameObject> enemies = Enumerable.Range(0, 20).Select(i => Target(i, 0)).ToList();
+        Random.InitState(1);
+        string[] drops = { "heart", "bomb", "rupee" };
+        GameObject key = Room.Pickup("key", "key");
+        List<GameObject> enemies = Enumerable.Range(0, 30).Select(i => Target(i, 0)).ToList();
+        GameObject[] prefabs = drops.Select(tag => Room.Pickup(tag, tag)).Append(key).ToArray();
         foreach (GameObject enemy in enemies) {
             enemy.AddComponent<DropKey>().Key = key;
-            DropItem drops = enemy.AddComponent<DropItem>();
-            drops.heart = drops.bomb = drops.rupee = Room.Pickup("Drop", "rupee");
+            DropItem dropper = enemy.AddComponent<DropItem>();
+            (dropper.heart, dropper.bomb, dropper.rupee) = (prefabs[0], prefabs[1], prefabs[2]);
+        }
+        foreach (GameObject prefab in prefabs) {
+            prefab.AddComponent<Probe>();
         }
         Engine.Frame();
         Object.Destroy(enemies[0]);
         Engine.Frame();
-        Assert.Equal(1, Probe.made);
-        Assert.Equal(new Vector3(0, 0, 0).ToString(), GameObject.Find("Key(Clone)").transform.position.ToString());
-        enemies.ForEach(Object.Destroy);
+        At(0, 0, GameObject.Find("key(Clone)"));
+        enemies.Skip(1).Take(19).ToList().ForEach(Object.Destroy);
         Engine.Frame();
-        // Each has about three chances in ten to drop; seeded, some do, and never more than one each.
-        Assert.InRange(GameObject.FindGameObjectsWithTag("rupee").Length, 1, 19);
+        Assert.Equal(20, GameObject.FindGameObjectsWithTag("key").Length);
+        // Each kind has one chance in ten; seeded, each comes up, and never more than one a kill.
+        Assert.All(drops, tag => Assert.NotEmpty(GameObject.FindGameObjectsWithTag(tag)));
+        Assert.InRange(drops.Sum(tag => GameObject.FindGameObjectsWithTag(tag).Length), 3, 20);
+        int made = Probe.made;
         Engine.Quit();
-        Assert.Equal(20, Probe.made);
+        Assert.Equal(made, Probe.made);
     }
 
     [Fact]

@@ -7,12 +7,12 @@ public class WeaponTests : Stage
     public void TheSwordSwingsBesideThePlayerAndIsThrownAtFullHealth()
     {
         GameObject player = Room.Player(3, 5);
-        GameObject target = Target(8, 5);
-        Face(player, "right");
+        GameObject target = Target(3, 10);
+        Face(player, "up");
         Press(1, KeyCode.Z);
         GameObject sword = GameObject.Find("Sword(Clone)");
-        At(3.7f, 5, sword);
-        Assert.Equal(1, sword.transform.right.x, 3);
+        At(3, 5.7f, sword);
+        Assert.Equal(1, sword.transform.right.y, 3);
         Assert.False(sword.GetComponent<Renderer>().enabled);
         Movement movement = player.GetComponent<Movement>();
         Assert.True(movement.DisableMovement);
@@ -20,7 +20,7 @@ public class WeaponTests : Stage
         Assert.False(movement.DisableMovement);
         Engine.Frame();
         Assert.True(sword.GetComponent<Renderer>().enabled);
-        Assert.Equal(10, sword.GetComponent<Rigidbody>().velocity.x);
+        Assert.Equal(10, sword.GetComponent<Rigidbody>().velocity.y);
         Engine.Frame(30);
         Assert.True(sword == null);
         Assert.Equal(2.5f, Health(target));
@@ -46,10 +46,12 @@ public class WeaponTests : Stage
         Assert.Equal((false, false, true), (bow.AmIBow(), boomerang.AmIBoomerang(), bomb.AmIBomb()));
         player.GetComponent<Inventory>().getBow();
         player.GetComponent<Inventory>().getBoomerang();
-        Press(1, KeyCode.Alpha1);
-        Assert.Equal((true, false, false), (bow.AmIBow(), boomerang.AmIBoomerang(), bomb.AmIBomb()));
+        // Only the boomerang's own damage is left on it.
+        Object.Destroy(player.GetComponent<BoomerangUsage>().boomerang_prefab.GetComponent<WeaponDamage>());
         Press(1, KeyCode.Alpha2);
         Assert.Equal((false, true, false), (bow.AmIBow(), boomerang.AmIBoomerang(), bomb.AmIBomb()));
+        Press(1, KeyCode.Alpha1);
+        Assert.Equal((true, false, false), (bow.AmIBow(), boomerang.AmIBoomerang(), bomb.AmIBomb()));
         Press(1, KeyCode.Alpha3);
         Assert.Equal((false, false, true), (bow.AmIBow(), boomerang.AmIBoomerang(), bomb.AmIBomb()));
     }
@@ -88,6 +90,8 @@ public class WeaponTests : Stage
         stalfos.AddComponent<WanderStalfos>().enabled = false;
         Wall(1, 5);
         player.GetComponent<Inventory>().getBoomerang();
+        // Only the boomerang's own damage is left on it.
+        Object.Destroy(player.GetComponent<BoomerangUsage>().boomerang_prefab.GetComponent<WeaponDamage>());
         Press(1, KeyCode.Alpha2);
         Press(1, KeyCode.X, KeyCode.RightArrow);
         Engine.Frame(15);
@@ -101,8 +105,12 @@ public class WeaponTests : Stage
         Assert.True(stunned.DisableMovement);
         Engine.Frame(30);
         Assert.False(stunned.DisableMovement);
-        // A wall turns it back at once: it is gone long before a full flight's 40 frames.
-        Press(1, KeyCode.X, KeyCode.LeftArrow);
+        Assert.Equal(3, Health(stalfos));
+        // With no key held it flies the way the player faces; a wall turns it back at once, long
+        // before a full flight's 40 frames.
+        Face(player, "left");
+        Press(1, KeyCode.X);
+        At(2, 5, Object.FindObjectsOfType<BoomerangDamage>()[0].gameObject);
         Engine.Frame(12);
         Assert.Equal(0, Count<BoomerangDamage>());
     }
@@ -118,6 +126,7 @@ public class WeaponTests : Stage
         player.GetComponent<Inventory>().AddBombs(2);
         Press(1, KeyCode.X);
         GameObject bomb = GameObject.Find("Bomb(Clone)");
+        Assert.True(player.GetComponent<Movement>().DisableMovement);
         Assert.Equal(18, bomb.layer);
         Assert.Equal(1, player.GetComponent<Inventory>().GetBombs());
         Engine.Frame(18);
