@@ -45,7 +45,6 @@ namespace UnityEngine
 
     public enum RigidbodyConstraints
     {
-        None = 0,
         FreezePositionZ = 8
     }
 
