@@ -17,10 +17,9 @@ public static class Program
         for (string line = Console.ReadLine(); line != null; line = Console.ReadLine()) {
             string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
             int frames = 1;
-            if (words.Length > 0 && int.TryParse(words[^1], out frames)) {
+            if (words.Length > 0 && int.TryParse(words[^1], out int count)) {
+                frames = count;
                 words = words[..^1];
-            } else {
-                frames = 1;
             }
             string[] unknown = words.Where(w => !Enum.GetNames(typeof(KeyCode)).Contains(w)).ToArray();
             if (unknown.Length > 0) {

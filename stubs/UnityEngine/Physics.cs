@@ -112,8 +112,8 @@ namespace UnityEngine
             if (ray.magnitude == 0) {
                 return false;
             }
+            Vector3 grow = new Vector3(radius, radius, radius);
             foreach (BoxCollider box in Colliders().Where(c => (layerMask & (1 << c.gameObject.layer)) != 0)) {
-                Vector3 grow = new Vector3(radius, radius, radius);
                 Vector3 min = box.min - grow, max = box.max + grow;
                 double enter = double.NegativeInfinity, exit = double.PositiveInfinity;
                 bool inside = true;
