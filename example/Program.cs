@@ -120,7 +120,8 @@ public static class Room
     {
         player = Make("Player", "player", x, y, true);
         player.AddComponent<Rigidbody>();
-        Hitbox(player, PlayerHitbox, 1, false);
+        // Its own body, so that a collision with it names the hit box, whose parent is the player.
+        Hitbox(player, PlayerHitbox, 1, false).AddComponent<Rigidbody>();
         player.AddComponent<Animator>();
         player.AddComponent<Facing>();
         player.AddComponent<Movement>();
@@ -147,7 +148,6 @@ public static class Room
         boomerang.Boomerang = KeyCode.X;
         boomerang.boomerang_prefab = Prefab("Boomerang", "weapon");
         boomerang.boomerang_prefab.gameObject.AddComponent<BoomerangDamage>();
-        boomerang.boomerang_prefab.gameObject.AddComponent<WeaponDamage>();
         BombUsage bomb = player.AddComponent<BombUsage>();
         bomb.Bomb = KeyCode.X;
         bomb.bomb_prefab = Prefab("Bomb", "bomb");
@@ -184,7 +184,7 @@ public static class Room
         return enemy;
     }
 
-    static void Hitbox(GameObject owner, int layer, float size, bool trigger)
+    static GameObject Hitbox(GameObject owner, int layer, float size, bool trigger)
     {
         GameObject box = new GameObject { layer = layer };
         BoxCollider collider = box.AddComponent<BoxCollider>();
@@ -192,6 +192,7 @@ public static class Room
         collider.isTrigger = trigger;
         box.transform.position = owner.transform.position;
         box.transform.parent = owner.transform;
+        return box;
     }
 
     /// <summary>

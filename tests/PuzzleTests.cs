@@ -178,5 +178,8 @@ public class PuzzleTests : Stage
         Assert.Equal(RigidbodyConstraints.FreezePositionZ, body.constraints);
         Engine.Frame(60);
         Assert.Equal(new[] { wall, wall }, touched);
+        // The wall ended its speed, so input the other way takes it off at once.
+        Press(3, KeyCode.LeftArrow);
+        Assert.True(ball.transform.position.x < 5);
     }
 }

@@ -46,8 +46,6 @@ public class WeaponTests : Stage
         Assert.Equal((false, false, true), (bow.AmIBow(), boomerang.AmIBoomerang(), bomb.AmIBomb()));
         player.GetComponent<Inventory>().getBow();
         player.GetComponent<Inventory>().getBoomerang();
-        // Only the boomerang's own damage is left on it.
-        Object.Destroy(player.GetComponent<BoomerangUsage>().boomerang_prefab.GetComponent<WeaponDamage>());
         Press(1, KeyCode.Alpha2);
         Assert.Equal((false, true, false), (bow.AmIBow(), boomerang.AmIBoomerang(), bomb.AmIBomb()));
         Press(1, KeyCode.Alpha1);
@@ -90,8 +88,6 @@ public class WeaponTests : Stage
         stalfos.AddComponent<WanderStalfos>().enabled = false;
         Wall(1, 5);
         player.GetComponent<Inventory>().getBoomerang();
-        // Only the boomerang's own damage is left on it.
-        Object.Destroy(player.GetComponent<BoomerangUsage>().boomerang_prefab.GetComponent<WeaponDamage>());
         Press(1, KeyCode.Alpha2);
         Press(1, KeyCode.X, KeyCode.RightArrow);
         Engine.Frame(15);

@@ -48,13 +48,17 @@ namespace UnityEngine
         FreezePositionZ = 8
     }
 
+    /// <summary>
+    /// The other collider, and the object and transform of the Rigidbody it belongs to, or its
+    /// own where it belongs to none.
+    /// </summary>
     public class Collision
     {
         public Collider collider { get; internal set; }
 
-        public GameObject gameObject => collider.gameObject;
+        public GameObject gameObject => transform.gameObject;
 
-        public Transform transform => collider.transform;
+        public Transform transform => collider.body != null ? collider.body.transform : collider.transform;
     }
 
     public struct RaycastHit
@@ -166,7 +170,8 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// One axis at a time, stopping flush against the first solid collider of another body.
+        /// One axis at a time, stopping flush against the first solid collider of another body; a
+        /// step cut short ends the velocity along that axis.
         /// </summary>
         static void Move(Rigidbody body, List<BoxCollider> colliders)
         {
@@ -187,6 +192,9 @@ namespace UnityEngine
                             distance = Math.Max(distance, Math.Min(0, b.max[axis] - a.min[axis]));
                         }
                     }
+                }
+                if (distance != body.velocity[axis] * Time.deltaTime) {
+                    body.velocity[axis] = 0;
                 }
                 Vector3 step = Vector3.zero;
                 step[axis] = distance;
