@@ -63,7 +63,7 @@ public class CollectItem : MonoBehaviour
                 } else if (coll.tag == "pgun") {
 			inventory.getPortalGun();
                         // Collecting the portal gun makes it the primary weapon at once.
-                        GetComponent<WeaponSwitching>().primary = "Portal Gun";
+                        inventory.GetComponent<WeaponSwitching>().primary = "Portal Gun";
 			Destroy(coll);
                 }
         }

@@ -27,8 +27,7 @@ public class FallInPit : MonoBehaviour
       player.transform.localScale = new Vector3(1, 1, 1);
       player.transform.position = new Vector3(Camera.main.transform.position.x, Camera.main.transform.position.y - 5, 0);
       player.GetComponent<Movement>().DisableMovement = false;
-      // damage does not check Invincible, so this point is lost even though the fall set
-      // Invincible to true.
+      player.GetComponent<HealthSystem>().Invincible = false;
       player.GetComponent<HealthSystem>().damage(1);
     }
 

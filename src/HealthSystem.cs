@@ -40,9 +40,7 @@ public class HealthSystem : MonoBehaviour
     }
 
     /// <summary>
-    /// This path has no Invincible check, no text refresh and no DamageResponse. For the player it
-    /// calls CannotSword only; CanSword is called at the end of DamageResponse, which this path
-    /// never starts.
+    /// This path has no Invincible check and no DamageResponse, so it leaves the sword usable.
     /// </summary>
     public void damage(float damageAmount) {
       CurrHealth -= damageAmount;
@@ -58,9 +56,9 @@ public class HealthSystem : MonoBehaviour
         AudioSource.PlayClipAtPoint(damage_sound, Camera.main.transform.position);
       }
       
-      if (CompareTag("player")) {
-          wc.CannotSword();
-        }
+      if (Health != null) {
+        Health.text = "Health: " + CurrHealth.ToString();
+      }
     }
 
   public float GetCurrentHealth() {
@@ -117,9 +115,8 @@ public class HealthSystem : MonoBehaviour
 
   IEnumerator lowHealthSound() {
     while(true) {
-      // The sound repeats every 0.2 s only while health is strictly below 1. At exactly 1 the loop
-      // ends on its first pass.
-      if (CurrHealth < 1) {
+      // The sound repeats every 0.2 s while health is 1 or below.
+      if (CurrHealth <= 1) {
         AudioSource.PlayClipAtPoint(lowHealth, Camera.main.transform.position);
         yield return new WaitForSeconds(0.2f);
       } else {

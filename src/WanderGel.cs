@@ -71,7 +71,7 @@ public class WanderGel : MonoBehaviour
     void OnCollisionStay(Collision collision) {
         if (!getOffWall) {
             // This turns to the paired opposite direction: 0 and 1 swap, and 2 and 3 swap. A value
-            // of 4 becomes 3.
+            // of 4 becomes 0.
             direction = (direction + (int)Mathf.Pow(-1, direction % 2)) % 5;
 
             //buffer to get off the wall

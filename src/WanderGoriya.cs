@@ -27,9 +27,6 @@ public class WanderGoriya : MonoBehaviour
         directions.Add(new Vector2(-1, 0));
         directions.Add(new Vector2(0, 1));
         directions.Add(new Vector2(0, -1));
-        // Two wander coroutines run and share direction and t, so they overwrite each other's
-        // picks.
-        StartCoroutine(WanderCoroutine());
         StartCoroutine(WanderCoroutine());
     }
 

@@ -53,13 +53,15 @@ public class WanderWallmaster : MonoBehaviour
         Debug.Log("first_turn" + first_turn);
         Debug.Log("transform.position" + transform.position);
         rb.velocity = new Vector3(first_direction.x * speed, first_direction.y * speed, 0);
-        // The threshold is squared, so the move stops within about 0.22 units of the turn point,
-        // and the velocity is left as it is afterward.
+        // The threshold is squared, so the wait ends within about 0.22 units of the turn point,
+        // where the hand is stopped and put exactly on it.
         while (Vector3.SqrMagnitude(transform.position - first_turn) > 0.05f) // 0.05 is squared, 0.23ish distance
         {
             // wait for object to finish moving
             yield return null;
         }
+        rb.velocity = Vector3.zero;
+        transform.position = first_turn;
         Debug.Log("time for the second turn");
     }
 

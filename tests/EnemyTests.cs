@@ -12,7 +12,15 @@ public class EnemyTests : Stage
         GameObject aqua = Room.Enemy<WanderAqua>(11, 7);
         GameObject[] enemies = { Room.Enemy<WanderGel>(3, 3), Room.Enemy<WanderStalfos>(7, 3), Room.Enemy<WanderGoriya>(11, 3), Room.Enemy<WanderKeese>(3, 7), aqua };
         Vector3[] starts = enemies.Select(e => e.transform.position).ToArray();
-        Engine.Frame(100);
+        // A Goriya keeps one way for its whole timeForDirection of 1 s.
+        HashSet<Vector3> ways = new HashSet<Vector3>();
+        for (int frame = 0; frame < 50; frame++) {
+            Vector3 before = enemies[2].transform.position;
+            Engine.Frame();
+            ways.Add((enemies[2].transform.position - before).normalized);
+        }
+        Assert.Single(ways);
+        Engine.Frame(50);
         Assert.All(enemies.Zip(starts), pair => Assert.True(Vector3.Distance(pair.First.transform.position, pair.Second) > 0.1f));
         // The Aqua keeps to its row, within 3 units left of where it began.
         Assert.Equal(7, aqua.transform.position.y);
@@ -153,16 +161,14 @@ public class EnemyTests : Stage
     {
         Random.InitState(5);
         Room.Player(50, 50);
-        GameObject slider = Room.Make("Slider", "enemy", 65, 38, false);
-        slider.AddComponent<Rigidbody>();
-        slider.AddComponent<WanderWallmaster>();
-        GameObject builder = new GameObject();
-        builder.transform.position = new Vector3(66, 38, 0);
-        builder.AddComponent<WallSpawn>().wall_prefab = Room.Prefab("Built", "Wall");
+        GameObject hand = Room.Make("Hand", "enemy", 65, 38, false);
+        hand.AddComponent<Rigidbody>();
+        hand.AddComponent<WanderWallmaster>();
+        hand.AddComponent<WallSpawn>().wall_prefab = Room.Prefab("Built", "Wall");
         Engine.Frame(60);
-        Assert.InRange(slider.transform.position.x, 65.8f, 66.2f);
-        Assert.Equal(2, GameObject.FindGameObjectsWithTag("Wall").Length);
+        Assert.Single(GameObject.FindGameObjectsWithTag("Wall"));
         Engine.Frame(400);
+        At(66, 38, hand);
         GameObject[] walls = GameObject.FindGameObjectsWithTag("Wall");
         Assert.Equal(7, walls.Length);
         Assert.All(walls, wall => Assert.Equal(65, wall.transform.position.x));
@@ -185,6 +191,13 @@ public class EnemyTests : Stage
         Assert.Equal("(7.50, 0.00, 0.00)", player.transform.position.ToString());
         Assert.Equal(1, player.transform.localScale.x);
         Assert.Equal(2, Health(player));
+        Assert.Equal("Health: 2", GameObject.Find("Health").GetComponent<UnityEngine.UI.Text>().text);
+        // Once back, it can swing its sword and be hurt again.
+        Press(1, KeyCode.Z);
+        Assert.NotNull(GameObject.Find("Sword(Clone)"));
+        Engine.Frame(60);
+        player.GetComponent<HealthSystem>().TakeDamage(0.5f, 0, 0);
+        Assert.Equal(1.5f, Health(player));
         enemy.transform.position = new Vector3(5, 5, 0);
         Engine.Frame();
         Assert.True(enemy == null);

@@ -27,8 +27,8 @@ public class HealthTests : Stage
         Engine.Frame(42);
         Assert.False(health.Invincible || movement.DisableMovement);
         Assert.Equal(1, player.GetComponent<SpriteRenderer>().color.g);
-        // Below 1 the low-health sound repeats every 0.2 s.
-        health.TakeDamage(1.5f, 0, 0);
+        // At 1 or below the low-health sound repeats every 0.2 s.
+        health.TakeDamage(1, 0, 0);
         Assert.Equal(5, Log("sound: low", 50).Split('\n').Length);
     }
 

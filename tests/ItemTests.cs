@@ -46,11 +46,16 @@ public class ItemTests : Stage
         carrier.AddComponent<Rigidbody>();
         carrier.AddComponent<CollectItem>();
         Room.Make("Rupee", "rupee", 9, 5, false);
+        Room.Make("Gun", "pgun", 11, 5, false);
         Engine.Frame();
         carrier.transform.position = new Vector3(9, 5, 0);
         Engine.Frame(2);
         Assert.Equal(1, player.GetComponent<Inventory>().GetRupees());
         Assert.Null(GameObject.Find("Rupee"));
+        carrier.transform.position = new Vector3(11, 5, 0);
+        Engine.Frame(2);
+        Assert.Equal("Portal Gun", player.GetComponent<WeaponSwitching>().primary);
+        Assert.Null(GameObject.Find("Gun"));
     }
 
     [Fact]
