@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 public class EnemyTests : Stage
@@ -191,7 +192,7 @@ public class EnemyTests : Stage
         Assert.Equal("(7.50, 0.00, 0.00)", player.transform.position.ToString());
         Assert.Equal(1, player.transform.localScale.x);
         Assert.Equal(2, Health(player));
-        Assert.Equal("Health: 2", GameObject.Find("Health").GetComponent<UnityEngine.UI.Text>().text);
+        Assert.Equal("Health: 2", GameObject.Find("Health").GetComponent<Text>().text);
         // Once back, it can swing its sword and be hurt again.
         Press(1, KeyCode.Z);
         Assert.NotNull(GameObject.Find("Sword(Clone)"));

@@ -177,7 +177,7 @@ namespace UnityEngine
         {
             List<BoxCollider> own = colliders.Where(c => !c.isTrigger && c.body == body).ToList();
             for (int axis = 0; axis < 3; axis++) {
-                float distance = body.velocity[axis] * Time.deltaTime;
+                float wanted = body.velocity[axis] * Time.deltaTime, distance = wanted;
                 if (distance == 0 || axis == 2 && body.constraints == RigidbodyConstraints.FreezePositionZ) {
                     continue;
                 }
@@ -193,7 +193,7 @@ namespace UnityEngine
                         }
                     }
                 }
-                if (distance != body.velocity[axis] * Time.deltaTime) {
+                if (distance != wanted) {
                     body.velocity[axis] = 0;
                 }
                 Vector3 step = Vector3.zero;
