@@ -53,9 +53,10 @@ public class BoomerangUsage : MonoBehaviour
 
 		newBoomerang.velocity = offset * boomerang_speed; // fly off
 
-		// Each throw adds another AudioSource, but GetComponent returns the first one, so only
-		// that one is played and stopped.
-		this.gameObject.AddComponent<AudioSource>();
+		// The first throw adds an AudioSource; later ones play and stop that one again.
+		if (this.GetComponent<AudioSource>() == null) {
+			this.gameObject.AddComponent<AudioSource>();
+		}
 		this.GetComponent<AudioSource>().clip = boomerang_sound;
 		this.GetComponent<AudioSource>().loop = true;
 		this.GetComponent<AudioSource>().Play();
@@ -71,12 +72,10 @@ public class BoomerangUsage : MonoBehaviour
 		}
 
 		newBoomerang.velocity = new Vector2(0,0); // go back now (travel_time has passed or smoehow it hit somthing)
-		// Step size uses the frame time of this frame only, so the return speed depends on the
-		// frame rate at the turn.
-		float step = boomerang_speed * Time.deltaTime;
-		// Flies back until within 0.5 units of the thrower, following it if it moves.
+		// Flies back at boomerang_speed until within 0.5 units of the thrower, following it if it
+		// moves.
 		while(Vector2.Distance(newBoomerang.transform.position, this.transform.position) > 0.5f) {
-			newBoomerang.transform.position = Vector2.MoveTowards(newBoomerang.transform.position, this.transform.position, step);
+			newBoomerang.transform.position = Vector2.MoveTowards(newBoomerang.transform.position, this.transform.position, boomerang_speed * Time.deltaTime);
 			yield return null;
 		}	
 		Destroy(newBoomerang.gameObject);

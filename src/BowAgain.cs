@@ -19,6 +19,8 @@ public class BowAgain : MonoBehaviour
         /// </summary>
         private void OnDestroy() {
                 GameObject player = GameObject.Find("Player");
-                player.GetComponent<BowUsage>().can_throw = true;
+                if (player != null) {
+                        player.GetComponent<BowUsage>().can_throw = true;
+                }
         }
 }

@@ -31,7 +31,8 @@ public class ChangeRoom : MonoBehaviour
 			yield return null;
 			t += Time.deltaTime;
 		}
-		// Snaps to the exact target, since the loop ends before percent reaches 1.
+		// Snaps to the exact target, since the loop ends before percent reaches 1; the player's
+		// slide below ends the same way.
 		camera.transform.position = finalLocation;
 		for (float t = 0.0f; t < TravelTime; ) {
 			float percent = t/TravelTime;
@@ -39,6 +40,7 @@ public class ChangeRoom : MonoBehaviour
 			yield return null;
 			t += Time.deltaTime;
 		}
+		playerBody.transform.position = finalPlayerLocation;
 		// this is so you can't move after the camera moves (to prevent clipping)
 		playerBody.velocity = new Vector3(0,0,0);
 		disabler.DisableMovement = false;

@@ -28,7 +28,10 @@ public class FireBalls : MonoBehaviour
 
     void OnCollisionEnter(Collision collision) {
       // The collider that hits is taken to be a child of the player, so the player checks run on
-      // its parent object.
+      // its parent object; one with no parent is not the player's.
+      if (collision.gameObject.transform.parent == null) {
+        return;
+      }
       GameObject player = collision.gameObject.transform.parent.gameObject;
        
          if (player.GetComponent<ArrowKeyMovement>() != null) {

@@ -37,8 +37,8 @@ public class PortalMang : MonoBehaviour
     }
 
     /// <summary>
-    /// An orange shot hitting an enemy pops it out of the orange portal (portalB) and removes the
-    /// blue one; a blue shot does the reverse.
+    /// An orange shot hitting an enemy pops it out of the blue portal (portalA) and removes the
+    /// orange one; a blue shot does the reverse. With no portal to pop it out of, nothing happens.
     /// </summary>
     public void ThrowEnemy(GameObject enemy, bool orange)
     {
@@ -49,6 +49,9 @@ public class PortalMang : MonoBehaviour
         }else{
             portalIn = portalA;
             portalOut = portalB;
+        }
+        if(portalIn == null){
+            return;
         }
         enemy.GetComponent<Movement>().DisableMovement = true;
 

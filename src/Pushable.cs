@@ -88,11 +88,11 @@ public class Pushable : MonoBehaviour
                     if(GetInput().magnitude > 0){   
                         if(stayed_time >= push_time){
                             RaycastHit hit;
-                            // The ray points away from the player; any hit except floor within 0.6
-                            // blocks the push.
+                            // The ray points away from the player, the way the block goes; any hit
+                            // except floor within 0.6 blocks the push.
                             if(!Physics.Raycast(transform.position, new Vector3(Mathf.Round(-dir.x), Mathf.Round(-dir.y), 0), out hit, 0.6f, ~floor)){
                                 pushed = true;
-                                StartCoroutine(PushBlock(GetInput()));
+                                StartCoroutine(PushBlock(new Vector2(Mathf.Round(-dir.x), Mathf.Round(-dir.y))));
                             }     
                         }else{
                             stayed_time += Time.deltaTime;

@@ -33,6 +33,8 @@ public class SpikeMove : MonoBehaviour
     {
         // Set for the whole lunge and return so Update cannot start a second attack.
         goingHome = true;
+        // A touch before this lunge does not end it.
+        hitSomething = false;
         Vector3 location = this.transform.position;
 
         // Stops within 0.1 of the target, or early when it touches the player.

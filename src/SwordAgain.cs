@@ -16,9 +16,9 @@ public class SwordAgain : MonoBehaviour
 
     //Sword can be thrown again once this prefab is destroyed
     private void OnDestroy() {
-        // Only sword copies carrying DestroyOnWall re-enable throwing; this requires a GameObject
-        // named "Player" with SwordUsage.
-        if(GetComponent<DestroyOnWall>()){
+        // Only sword copies carrying DestroyOnWall re-enable throwing, on a GameObject named
+        // "Player" with SwordUsage where one is left.
+        if(GetComponent<DestroyOnWall>() && GameObject.Find("Player")){
             GameObject.Find("Player").GetComponent<SwordUsage>().can_throw = true;
         }
     }

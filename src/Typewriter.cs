@@ -27,8 +27,8 @@ public class Typewriter : MonoBehaviour
     /// s.
     /// </summary>
     IEnumerator Africa(){
-        yield return new WaitForSeconds(0.25f);
         in_room = true;
+        yield return new WaitForSeconds(0.25f);
         GetComponent<AudioSource>().clip = letter_sound;
 
         foreach(GameObject letter in letters){

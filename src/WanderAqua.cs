@@ -24,8 +24,11 @@ public class WanderAqua : MonoBehaviour
 
     // Trigger of the additional box for attacking
     void OnTriggerEnter(Collider collision) {
-        // The touched collider is expected to have a parent, because the player is recognised by
-        // its parent object.
+        // The player is recognised by the parent object of the touched collider, so a collider
+        // with no parent is not the player's.
+        if (collision.gameObject.transform.parent == null) {
+            return;
+        }
         GameObject player = collision.gameObject.transform.parent.gameObject;
 
         // All we care about are the Player.
@@ -63,10 +66,9 @@ public class WanderAqua : MonoBehaviour
         while (true) {
             int direction = (int)UnityEngine.Random.Range(0f, 2f);
             for (t = 0; t < timeForDirection; t += Time.deltaTime) {
-                // Once outside the 3-unit band, the direction toggles every frame and not only
-                // once.
+                // Outside the 3-unit band, it heads back toward the band.
                 if ((transform.position.x < maxLoc.x) || transform.position.x > minLoc.x) {
-                    direction = (direction + 1) % 2;
+                    direction = transform.position.x < maxLoc.x ? 1 : 0;
                 }
                 if (direction == 0) {
                     mv.MoveHorizontal(new Vector2(-1, 0), -1);

@@ -35,6 +35,10 @@ public class WanderGel : MonoBehaviour
 
     // Trigger of the additional box for attacking
     void OnTriggerEnter(Collider collision) {
+        // Only a child box can be the player's.
+        if (collision.gameObject.transform.parent == null) {
+            return;
+        }
         GameObject player = collision.gameObject.transform.parent.gameObject;
 
         // All we care about are the Player.
@@ -98,10 +102,11 @@ public class WanderGel : MonoBehaviour
         while (true) {
             direction = (int)UnityEngine.Random.Range(0f, 4f);
 
-            // A direction is rerolled until the 1-unit probe along the masked layers is clear, and
-            // it loops forever if every side is blocked.
+            // A direction is rerolled until the 1-unit probe along the masked layers is clear, once
+            // a frame while every side is blocked.
             while (Physics.Raycast(transform.position, directions[direction], 1f, dontHitThis)) {
                 direction = (int)UnityEngine.Random.Range(0f, 4f);
+                yield return null;
             }
 
             for (t = 0; t < timeForDirection; t += Time.deltaTime) { //for Xs seconds, go direction

@@ -34,6 +34,10 @@ public class WanderGoriya : MonoBehaviour
 
     // Trigger of the additional box for attacking
     void OnTriggerEnter(Collider collision) {
+        // Only a child box can be the player's.
+        if (collision.gameObject.transform.parent == null) {
+            return;
+        }
         GameObject player = collision.gameObject.transform.parent.gameObject;
 
         // All we care about are the Player.
@@ -73,8 +77,9 @@ public class WanderGoriya : MonoBehaviour
             direction = direction + (int)Mathf.Pow(-1, direction % 2);
 
             //buffer to get off the wall
-            while (Physics.Raycast(transform.position, directions[direction], 1f, dontHitThis)) {
-                // Steps down one way, wrapping from 0 round to 3.
+            int turns = 0;
+            while (turns++ < 4 && Physics.Raycast(transform.position, directions[direction], 1f, dontHitThis)) {
+                // Steps down one way, wrapping from 0 round to 3, trying each way once.
                 direction = (direction + 3) % 4;
             }
 
@@ -98,6 +103,7 @@ public class WanderGoriya : MonoBehaviour
 
             while (Physics.Raycast(transform.position, directions[direction], 1f, dontHitThis)) {
                 direction = (int)UnityEngine.Random.Range(0f, 4f);
+                yield return null;
             }
 
             for (t = 0; t < timeForDirection; t += Time.deltaTime) { //for Xs seconds, go direction

@@ -30,6 +30,10 @@ public class WanderKeese : MonoBehaviour
 
     // Trigger of the additional box for attacking
     void OnTriggerEnter(Collider collision) {
+        // Only a child box can be the player's.
+        if (collision.gameObject.transform.parent == null) {
+            return;
+        }
         GameObject player = collision.gameObject.transform.parent.gameObject;
 
         // All we care about are the Player.

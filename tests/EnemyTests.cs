@@ -62,8 +62,19 @@ public class EnemyTests : Stage
                 Wall(x, y - 1);
             }
         }
+        // Walled in on all four sides, each stands still and the game goes on.
+        GameObject[] boxed = { Room.Enemy<WanderGel>(20, 0), Room.Enemy<WanderStalfos>(20, 4), Room.Enemy<WanderGoriya>(20, 8) };
+        boxed[0].GetComponent<WanderGel>().dontHitThis = boxed[1].GetComponent<WanderStalfos>().dontHitThis = boxed[2].GetComponent<WanderGoriya>().dontHitThis = 1;
+        foreach (GameObject enemy in boxed) {
+            float y = enemy.transform.position.y;
+            Wall(19, y);
+            Wall(21, y);
+            Wall(20, y + 1);
+            Wall(20, y - 1);
+        }
         Assert.Empty(Log("Error", 10));
         Assert.True(goriya.transform.position.x < 4.5f);
+        Assert.All(boxed, enemy => Assert.Equal(20, enemy.transform.position.x));
     }
 
     [Fact]

@@ -120,6 +120,12 @@ public class PortalTests : Stage
         GameObject zone = Room.Make("Zone", "Untagged", 5, 5, false);
         zone.AddComponent<Reset>().mirror_blocks = new System.Collections.Generic.List<GameObject>();
         PortalMang portals = player.GetComponent<PortalMang>();
+        // With no portal to throw it out of, the shot is spent and the enemy goes on.
+        Face(player, "down");
+        Press(1, KeyCode.O);
+        Assert.Empty(Log("Error", 40));
+        Assert.False(enemy.GetComponent<Movement>().DisableMovement);
+        Assert.Equal(0, Count<PortalHitWall>());
         Fire(player, "right", KeyCode.O);
         Fire(player, "left", KeyCode.P);
         Face(player, "down");

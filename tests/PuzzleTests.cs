@@ -42,6 +42,13 @@ public class PuzzleTests : Stage
         }
         At(5, 2, aside.gameObject);
         At(5, 8, walled.gameObject);
+        // Leaned on with a key across it, it still goes the way it was checked, not into a wall.
+        Pushable across = Block(5, 12, false);
+        Wall(4, 13);
+        Wall(5, 13);
+        player.transform.position = new Vector3(4, 12, 0);
+        Press(40, KeyCode.UpArrow);
+        At(6, 12, across.gameObject);
     }
 
     [Fact]
@@ -130,6 +137,12 @@ public class PuzzleTests : Stage
         Assert.Equal(3, letters.Count(r => r.enabled));
         player.transform.position = new Vector3(3, 5, 0);
         Engine.Frame();
+        Assert.All(letters, r => Assert.False(r.enabled));
+        // Gone again before the first letter, the player leaves them all hidden.
+        player.transform.position = new Vector3(6, 5, 0);
+        Engine.Frame(5);
+        player.transform.position = new Vector3(3, 5, 0);
+        Engine.Frame(30);
         Assert.All(letters, r => Assert.False(r.enabled));
     }
 
