@@ -90,9 +90,10 @@ public class Pushable : MonoBehaviour
                             RaycastHit hit;
                             // The ray points away from the player, the way the block goes; any hit
                             // except floor within 0.6 blocks the push.
-                            if(!Physics.Raycast(transform.position, new Vector3(Mathf.Round(-dir.x), Mathf.Round(-dir.y), 0), out hit, 0.6f, ~floor)){
+                            Vector3 away = new Vector3(Mathf.Round(-dir.x), Mathf.Round(-dir.y), 0);
+                            if(!Physics.Raycast(transform.position, away, out hit, 0.6f, ~floor)){
                                 pushed = true;
-                                StartCoroutine(PushBlock(new Vector2(Mathf.Round(-dir.x), Mathf.Round(-dir.y))));
+                                StartCoroutine(PushBlock(away));
                             }     
                         }else{
                             stayed_time += Time.deltaTime;

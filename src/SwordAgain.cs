@@ -18,8 +18,9 @@ public class SwordAgain : MonoBehaviour
     private void OnDestroy() {
         // Only sword copies carrying DestroyOnWall re-enable throwing, on a GameObject named
         // "Player" with SwordUsage where one is left.
-        if(GetComponent<DestroyOnWall>() && GameObject.Find("Player")){
-            GameObject.Find("Player").GetComponent<SwordUsage>().can_throw = true;
+        GameObject player = GameObject.Find("Player");
+        if(GetComponent<DestroyOnWall>() && player != null){
+            player.GetComponent<SwordUsage>().can_throw = true;
         }
     }
 }
