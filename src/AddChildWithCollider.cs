@@ -7,12 +7,12 @@ public class AddChildWithCollider : MonoBehaviour
         {
                 // Creates a child trigger box on layer 10, tagged "Door", at this object's
                 // position.
-                GameObject tmp = new GameObject();
-                tmp.layer = 10;
-                tmp.AddComponent<BoxCollider>();
-                tmp.tag = "Door";
-                tmp.transform.parent = this.transform;
-                tmp.transform.position = this.transform.position;
+                GameObject child = new GameObject();
+                child.layer = 10;
+                child.AddComponent<BoxCollider>();
+                child.tag = "Door";
+                child.transform.parent = this.transform;
+                child.transform.position = this.transform.position;
         }
 
         // Update is called once per frame

@@ -18,7 +18,7 @@ public class BoomerangDamage : MonoBehaviour
 	/// Walls, locks and doors turn the boomerang back, whoever threw it.
 	/// </summary>
 	void OnTriggerEnter(Collider collider) {
-                GameObject entity2 = collider.gameObject;
+                GameObject collided = collider.gameObject;
                 if (collider.CompareTag("Wall") || collider.CompareTag("Lock") || collider.CompareTag("Door")) {
                         if (entity.GetComponent<BoomerangUsage>() != null) {
 				entity.GetComponent<BoomerangUsage>().HitSomething();
@@ -27,23 +27,23 @@ public class BoomerangDamage : MonoBehaviour
 			}
 		}
 		if (entity.CompareTag("player")) {
-			if (entity2.CompareTag("enemy")) {
+			if (collided.CompareTag("enemy")) {
 				Debug.Log("hey i collided with an enemy");
 				entity.GetComponent<BoomerangUsage>().HitSomething();
 				// Stalfos with more than 0.5 max health, and Goriyas, are stunned for stop_time
 				// instead of being hurt.
-				if ((entity2.GetComponent<WanderStalfos>() != null && entity2.GetComponent<HealthSystem>().MaxHealth > 0.5) || entity2.GetComponent<WanderGoriya>() != null) {
+				if ((collided.GetComponent<WanderStalfos>() != null && collided.GetComponent<HealthSystem>().MaxHealth > 0.5) || collided.GetComponent<WanderGoriya>() != null) {
                                         Debug.Log("no it's definitely a stalfos/goriya");
-					entity.GetComponent<BoomerangUsage>().StopThatEnemy(entity2, stop_time);
+					entity.GetComponent<BoomerangUsage>().StopThatEnemy(collided, stop_time);
 				} else {
-					HealthSystem hs = entity2.GetComponent<HealthSystem>();
+					HealthSystem hs = collided.GetComponent<HealthSystem>();
 					hs.TakeDamage(0.5f, 0, 0);
 				}
 			}
-		} else if (entity.CompareTag("enemy") && entity2.CompareTag("player")) {
+		} else if (entity.CompareTag("enemy") && collided.CompareTag("player")) {
                         Debug.Log("hey i collided with a player");
                         entity.GetComponent<EnemyBoomerangUsage>().HitSomething();
-			HealthSystem hs = entity2.GetComponent<HealthSystem>();
+			HealthSystem hs = collided.GetComponent<HealthSystem>();
 			hs.TakeDamage(0.5f, 0, 0);
 		}
 	}

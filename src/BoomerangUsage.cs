@@ -110,26 +110,26 @@ public class BoomerangUsage : MonoBehaviour
 		return new Vector2(horizontal, vertical);
 	}
 
-	IEnumerator StopEnemy(GameObject coll, float stop_time) {
-		Movement mv = coll.GetComponent<Movement>();
-		mv.DisableMovement = true;
-		coll.GetComponent<Rigidbody>().velocity = new Vector3(0,0,0);
+	IEnumerator StopEnemy(GameObject enemy, float stop_time) {
+		Movement enemy_mv = enemy.GetComponent<Movement>();
+		enemy_mv.DisableMovement = true;
+		enemy.GetComponent<Rigidbody>().velocity = new Vector3(0,0,0);
                 Debug.Log("k it stopped");
                 // Reasserts DisableMovement each frame so the enemy's own logic cannot unfreeze it
                 // early.
                 for (float t = 0.0f; t < stop_time; ) {
-                        if (!mv.DisableMovement) {
-                                mv.DisableMovement = true;
+                        if (!enemy_mv.DisableMovement) {
+                                enemy_mv.DisableMovement = true;
                         }
                         yield return null;
                         t += Time.deltaTime;
                 }
-		mv.DisableMovement = false;
+		enemy_mv.DisableMovement = false;
                 Debug.Log("k it's supposed to start again");
 	}
 
-	public void StopThatEnemy(GameObject coll, float stop_time) {
-		StartCoroutine(StopEnemy(coll, stop_time));
+	public void StopThatEnemy(GameObject enemy, float stop_time) {
+		StartCoroutine(StopEnemy(enemy, stop_time));
 	}
 
 	public void HitSomething() {

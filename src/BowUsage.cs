@@ -38,17 +38,17 @@ public class BowUsage : MonoBehaviour
 		AudioSource.PlayClipAtPoint(bow_sound, Camera.main.transform.position);
 		can_bow = false;
 		wep_create.CannotSword();
-                Rigidbody newBow;
+                Rigidbody newArrow;
                 Vector2 offset;
-                wep_create.CreateWeapon(bow_prefab, out newBow, out offset, 0.7f);
+                wep_create.CreateWeapon(bow_prefab, out newArrow, out offset, 0.7f);
 
 		yield return new WaitForSeconds(bow_time);
 		mv.DisableMovement = false;
 		wep_create.CanSword();
                 // Checks whether the arrow was already destroyed, for example by hitting a wall,
                 // during bow_time.
-                if (newBow != null) {
-                        newBow.velocity = offset * bow_speed;
+                if (newArrow != null) {
+                        newArrow.velocity = offset * bow_speed;
                 }
 
 		// can_bow is restored at once, but can_throw stays false until the arrow is destroyed,
@@ -56,8 +56,8 @@ public class BowUsage : MonoBehaviour
 		can_bow = true;
 		// Arrows that never hit anything are removed after 5 seconds.
 		yield return new WaitForSeconds(5);
-                if (newBow != null) {
-                        Destroy(newBow.gameObject);
+                if (newArrow != null) {
+                        Destroy(newArrow.gameObject);
                 }
 	}
 

@@ -18,12 +18,12 @@ public class ChangeRoom : MonoBehaviour
 	/// <summary>
 	/// Pans the camera first, then slides the player, with movement locked throughout.
 	/// </summary>
-	IEnumerator MoveCamera(Vector3 finalLocation, Vector3 currLocation, Vector3 playerVelocity, Rigidbody playerBody, Movement disabler) {
+	IEnumerator MoveCamera(Vector3 finalLocation, Vector3 currLocation, Vector3 playerOffset, Rigidbody playerBody, Movement disabler) {
 		disabler.isTransitioning = true;
 		disabler.DisableMovement = true;
 		playerBody.velocity = new Vector3(0,0,0);
-		// playerVelocity is an offset, not a velocity: the player ends 3 units past the door.
-		Vector3 finalPlayerLocation = playerBody.transform.position + playerVelocity;
+		// The player ends 3 units past the door.
+		Vector3 finalPlayerLocation = playerBody.transform.position + playerOffset;
 		Vector3 playerPosition = playerBody.transform.position;
 		for (float t = 0.0f; t < TravelTime; ) {	
 			float percent = t/TravelTime;
@@ -53,35 +53,35 @@ public class ChangeRoom : MonoBehaviour
         /// </summary>
         public void ChangeTheRoom(Rigidbody playerBody, Movement disabler) {
                 playerBody.velocity = new Vector3(0,0,0);
-		float room_len = 3;
+		float slide_len = 3;
                 if (Horizontal) {
                         if (transform.position.x < camera.transform.position.x) {
-				Vector3 camMove = new Vector3(-1.0f * room_len, 0, 0);
+				Vector3 playerMove = new Vector3(-slide_len, 0, 0);
 				Vector3 finalCamLoc = new Vector3(-16.0f, 0, 0) + camera.transform.position;
                                 // isTransitioning stops a second trigger from starting an
                                 // overlapping pan.
                                 if (!disabler.isTransitioning) {
-					StartCoroutine(MoveCamera(finalCamLoc, camera.transform.position, camMove, playerBody, disabler));
+					StartCoroutine(MoveCamera(finalCamLoc, camera.transform.position, playerMove, playerBody, disabler));
 				}
                         } else {
-				Vector3 camMove = new Vector3(1.0f * room_len, 0, 0);
+				Vector3 playerMove = new Vector3(slide_len, 0, 0);
 				Vector3 finalCamLoc = new Vector3(16.0f, 0, 0) + camera.transform.position;
                                 if (!disabler.isTransitioning) {
-					StartCoroutine(MoveCamera(finalCamLoc, camera.transform.position, camMove, playerBody, disabler));
+					StartCoroutine(MoveCamera(finalCamLoc, camera.transform.position, playerMove, playerBody, disabler));
 				}
                         }
                 } else {
                         if (transform.position.y < camera.transform.position.y) {
-                                Vector3 camMove = new Vector3(0, -1.0f * room_len, 0);
+                                Vector3 playerMove = new Vector3(0, -slide_len, 0);
                                 Vector3 finalCamLoc = new Vector3(0, -11.0f, 0) + camera.transform.position;
 				if (!disabler.isTransitioning) {
-					StartCoroutine(MoveCamera(finalCamLoc, camera.transform.position, camMove, playerBody, disabler));
+					StartCoroutine(MoveCamera(finalCamLoc, camera.transform.position, playerMove, playerBody, disabler));
 				}
                         } else {
-                                Vector3 camMove = new Vector3(0, 1.0f * room_len, 0);
+                                Vector3 playerMove = new Vector3(0, slide_len, 0);
                                 Vector3 finalCamLoc = new Vector3(0, 11.0f, 0) + camera.transform.position;
 				if (!disabler.isTransitioning) {
-					StartCoroutine(MoveCamera(finalCamLoc, camera.transform.position, camMove, playerBody, disabler));
+					StartCoroutine(MoveCamera(finalCamLoc, camera.transform.position, playerMove, playerBody, disabler));
 				}
                         }
                 }

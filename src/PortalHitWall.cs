@@ -19,7 +19,7 @@ public class PortalHitWall : MonoBehaviour
     /// Guard so a trigger enter and stay in the same frame cannot place two portals; LateUpdate
     /// clears it every frame.
     /// </summary>
-    private bool PortaPlace = false;
+    private bool placingPortal = false;
     // Start is called before the first frame update
     void Start()
     {
@@ -31,16 +31,16 @@ public class PortalHitWall : MonoBehaviour
 
     private void MakePortal(Collider other)
     {   
-        if(PortaPlace == false){
-            PortaPlace = true;
+        if(placingPortal == false){
+            placingPortal = true;
             // Surfaces that already hold a portal or must not take one just consume the shot.
             if(other.CompareTag("portal_wall") || other.CompareTag("no_portal") || other.CompareTag("portal_pillar") || other.CompareTag("Door") || other.CompareTag("portal") || other.CompareTag("Lock")){
-                PortaPlace = false;
+                placingPortal = false;
                 Destroy(this.gameObject);
             }
             else if(other.CompareTag("enemy")){
                 player.GetComponent<PortalMang>().ThrowEnemy(other.gameObject, orange);
-                PortaPlace = false;
+                placingPortal = false;
                 Destroy(this.gameObject);
             }
             else if(other.CompareTag("Wall") || other.CompareTag("pillar")){
@@ -70,7 +70,7 @@ public class PortalHitWall : MonoBehaviour
                 player.GetComponent<PortalMang>().AddPortal(ref newportal, orange);
                 Destroy(this.gameObject);
             }
-            PortaPlace = false;
+            placingPortal = false;
             
         }
 
@@ -87,7 +87,7 @@ public class PortalHitWall : MonoBehaviour
         
     }
     void LateUpdate(){
-        PortaPlace = false;
+        placingPortal = false;
     }
 
 

@@ -26,19 +26,19 @@ public class Reset : MonoBehaviour
             PortalMang portmang = other.gameObject.GetComponent<PortalMang>();
             // Tags are restored before the portals go so every wall can take a new portal.
             GameObject[] portalPillars = GameObject.FindGameObjectsWithTag("portal_pillar");
-            foreach (GameObject t in portalPillars){
-                t.tag = "pillar";
+            foreach (GameObject pillar in portalPillars){
+                pillar.tag = "pillar";
             }
             GameObject[] portalWalls = GameObject.FindGameObjectsWithTag("portal_wall");
-            foreach (GameObject t in portalWalls){
-                t.tag = "Wall";
+            foreach (GameObject wall in portalWalls){
+                wall.tag = "Wall";
             }
             
             Destroy(portmang.portalA);
             Destroy(portmang.portalB);
-            foreach(GameObject t in mirror_blocks){
+            foreach(GameObject block in mirror_blocks){
                 // original_pos is captured in Pushable.Start.
-                t.transform.position = t.GetComponent<Pushable>().original_pos;
+                block.transform.position = block.GetComponent<Pushable>().original_pos;
             }
         }
     }

@@ -51,11 +51,11 @@ public class SwordUsage : MonoBehaviour
         if(health_sys.GetCurrentHealth() == health_sys.MaxHealth && can_throw){
             can_throw = false;
             AudioSource.PlayClipAtPoint(throw_sound, Camera.main.transform.position);
-            GameObject newSword2 = newSword.gameObject;
-            newSword2.GetComponent<Renderer>().enabled = true;
+            GameObject swordObject = newSword.gameObject;
+            swordObject.GetComponent<Renderer>().enabled = true;
             // DestroyOnWall lets the thrown sword end on impact.
-            newSword2.AddComponent<DestroyOnWall>();
-            if(newSword2 != null){
+            swordObject.AddComponent<DestroyOnWall>();
+            if(swordObject != null){
                 newSword.velocity = offset * sword_speed;
             }
             

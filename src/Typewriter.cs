@@ -26,7 +26,7 @@ public class Typewriter : MonoBehaviour
     /// Waits 0.25 s, then reveals one letter every 0.1 s with a sound; ten letters take about 1.25
     /// s.
     /// </summary>
-    IEnumerator Africa(){
+    IEnumerator TypeLetters(){
         in_room = true;
         yield return new WaitForSeconds(0.25f);
         GetComponent<AudioSource>().clip = letter_sound;
@@ -48,7 +48,7 @@ public class Typewriter : MonoBehaviour
         // Compares against the lowercase tag "player"; every entry starts a new coroutine even if
         // one is still running.
         if(other.gameObject.CompareTag("player")){
-            StartCoroutine(Africa());
+            StartCoroutine(TypeLetters());
         }
     }
     private void OnTriggerExit(Collider other) {

@@ -10,15 +10,15 @@ public class WanderAqua : MonoBehaviour
 {
     public float timeForDirection = 1f;
 
-    private Vector3 minLoc;
-    private Vector3 maxLoc;
+    private Vector3 startLoc;
+    private Vector3 leftLoc;
     private float t;
     private Movement mv;
 
     void Start() {
         mv = GetComponent<Movement>();
-        minLoc = transform.position;
-        maxLoc = minLoc + new Vector3(-3, 0, 0);
+        startLoc = transform.position;
+        leftLoc = startLoc + new Vector3(-3, 0, 0);
         StartCoroutine(dragonMove());
     }
 
@@ -67,8 +67,8 @@ public class WanderAqua : MonoBehaviour
             int direction = (int)UnityEngine.Random.Range(0f, 2f);
             for (t = 0; t < timeForDirection; t += Time.deltaTime) {
                 // Outside the 3-unit band, it heads back toward the band.
-                if ((transform.position.x < maxLoc.x) || transform.position.x > minLoc.x) {
-                    direction = transform.position.x < maxLoc.x ? 1 : 0;
+                if ((transform.position.x < leftLoc.x) || transform.position.x > startLoc.x) {
+                    direction = transform.position.x < leftLoc.x ? 1 : 0;
                 }
                 if (direction == 0) {
                     mv.MoveHorizontal(new Vector2(-1, 0), -1);
