@@ -22,35 +22,35 @@ public class PortalDeflection : MonoBehaviour
     void OnTriggerEnter(Collider collision) {
         Debug.Log("hey am i colliding dude");
         if (collision.gameObject.GetComponent<PortalHitWall>()) {
-            Vector3 closernum = new Vector3(0, 0, 0);
+            Vector3 closestCorner = new Vector3(0, 0, 0);
             // The starting value of 50 lets the first corner be taken as closest. A later corner
             // within 0.05 of the best distance so far destroys the object as an ambiguous hit.
-            float closernumdist = 50;
-            foreach (Vector3 num in directions) {
-                Vector3 partnum = collision.transform.position;
-                Vector3 ballPos = transform.position+num;
-                float dist = Vector3.Distance(ballPos, partnum);
-                if (Mathf.Abs(closernumdist - dist) < 0.05) {
+            float closestDist = 50;
+            foreach (Vector3 corner in directions) {
+                Vector3 ballPos = collision.transform.position;
+                Vector3 cornerPos = transform.position+corner;
+                float dist = Vector3.Distance(cornerPos, ballPos);
+                if (Mathf.Abs(closestDist - dist) < 0.05) {
                   Destroy(collision.gameObject);
                 }
-                if (dist <= closernumdist){
-                    closernumdist = dist;
-                    closernum = num;
+                if (dist <= closestDist){
+                    closestDist = dist;
+                    closestCorner = corner;
                 }
             }
-            Debug.Log(closernum + " portaldir");
-            Rigidbody velocityOfBall = collision.gameObject.GetComponent<Rigidbody>();
-            Vector3 newvelocity = new Vector3(velocityOfBall.velocity.y, velocityOfBall.velocity.x, velocityOfBall.velocity.z);
-            if (closernum.x == closernum.y || -1 * closernum.x == -1 * closernum.y ) {
+            Debug.Log(closestCorner + " portaldir");
+            Rigidbody ball = collision.gameObject.GetComponent<Rigidbody>();
+            Vector3 newvelocity = new Vector3(ball.velocity.y, ball.velocity.x, ball.velocity.z);
+            if (closestCorner.x == closestCorner.y) {
                 newvelocity = newvelocity*-1;
             }
             else if
-            (velocityOfBall.velocity.x == -1 && velocityOfBall.velocity.y == 1 || velocityOfBall.velocity.x == 1 && velocityOfBall.velocity.y == -1) {
+            (ball.velocity.x == -1 && ball.velocity.y == 1 || ball.velocity.x == 1 && ball.velocity.y == -1) {
                 newvelocity = newvelocity * -1;
             }
 
             
-            velocityOfBall.velocity = newvelocity;
+            ball.velocity = newvelocity;
         }
     }
 
