@@ -7,13 +7,12 @@ public class AddUpperBox : MonoBehaviour
         {
                 // Adds a child collider covering only the upper half of a unit cell: centre raised
                 // 0.25, height 0.5.
-                GameObject tmp = new GameObject();
-                tmp.AddComponent<BoxCollider>();
-                BoxCollider col = tmp.GetComponent<BoxCollider>();
+                GameObject child = new GameObject();
+                BoxCollider col = child.AddComponent<BoxCollider>();
                 col.center += new Vector3(0, 0.25f, 0);
                 col.size = new Vector3(1.0f, 0.5f, 1.0f);
-                tmp.transform.parent = this.transform;
-                tmp.transform.position = this.transform.position;
+                child.transform.parent = this.transform;
+                child.transform.position = this.transform.position;
         }
 
         // Update is called once per frame

@@ -22,7 +22,7 @@ public class Ascend : MonoBehaviour
 		GameObject gm = collider.gameObject;
 		if (gm.CompareTag("player")) {
                         camera.transform.position = new Vector3(23.5f, 62, -10);
-                        gm.gameObject.transform.position = new Vector3(22f, 58, 0f);
+                        gm.transform.position = new Vector3(22f, 58, 0f);
 		}
 	}
 }

@@ -22,7 +22,7 @@ public class Descend : MonoBehaviour
 		GameObject gm = collider.gameObject;
 		if (gm.CompareTag("player")) {
                         camera.transform.position = new Vector3(23.5f, 74, -10);
-                        gm.gameObject.transform.position = new Vector3(19f, 75, 0f);
+                        gm.transform.position = new Vector3(19f, 75, 0f);
 		}
 	}
 }

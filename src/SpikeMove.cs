@@ -35,7 +35,6 @@ public class SpikeMove : MonoBehaviour
         goingHome = true;
         // A touch before this lunge does not end it.
         hitSomething = false;
-        Vector3 location = this.transform.position;
 
         // Stops within 0.1 of the target, or early when it touches the player.
         while (Vector3.Distance(this.transform.position, home + direction * distance) > 0.1f)
@@ -45,12 +44,10 @@ public class SpikeMove : MonoBehaviour
                 hitSomething = false;
                 break;
             }
-            RaycastHit dummy = new RaycastHit();
             this.transform.position += direction * MoveIncrement;
             yield return null;
         }   
 
-        location = this.transform.position;
         // Returns at the slower crawl step until within 0.05 of home.
         while (Vector3.Distance(this.transform.position, home) > 0.05)
         {
@@ -63,16 +60,15 @@ public class SpikeMove : MonoBehaviour
     void OnCollisionEnter(Collision collision)
     {
         GameObject other = collision.gameObject;
-        GameObject objCheck = collision.gameObject;
-        if(objCheck.GetComponent<ArrowKeyMovement>() != null)
+        if(other.GetComponent<ArrowKeyMovement>() != null)
         {
             hitSomething = true;
             Vector3 other_pos = other.transform.position;
-            float first = Mathf.Abs(other_pos.x - this.transform.position.x);
-            float second = Mathf.Abs(other_pos.y - this.transform.position.y);
+            float horiDist = Mathf.Abs(other_pos.x - this.transform.position.x);
+            float vertDist = Mathf.Abs(other_pos.y - this.transform.position.y);
             // Knockback goes along the axis where the player is farther from the spike, away from
             // it.
-            if(first > second){
+            if(horiDist > vertDist){
                 if(other_pos.x > this.transform.position.x)
                 {
                      other.GetComponent<HealthSystem>().TakeDamage(0.5f, 1, 0);

@@ -38,9 +38,9 @@ public class WallMasterMove : MonoBehaviour
     /// The second direction arrives as a Vector2 and widens to a Vector3 with z = 0 for the
     /// coroutine.
     /// </summary>
-    public void startMeMoving(Vector3 firstDirection, Vector2 secondDirection, float newFirstDist, float newSeconDist) {
+    public void startMeMoving(Vector3 firstDirection, Vector2 secondDirection, float newFirstDist, float newSecondDist) {
         this.firstDist = newFirstDist;
-        this.secondDist = newSeconDist;
+        this.secondDist = newSecondDist;
 
         StartCoroutine(MoveInDirection(firstDirection, secondDirection));
     }
@@ -55,8 +55,6 @@ public class WallMasterMove : MonoBehaviour
 
         float firstTime = firstDist / moveSpeed;
         float secondTime = secondDist / moveSpeed;
-
-        float moveIncrement = moveSpeed * Time.deltaTime;
 
         for (float t = 0; t < firstTime; t += Time.deltaTime)
         {
