@@ -29,8 +29,7 @@ public class PortalUsage : MonoBehaviour
 
     private IEnumerator ShootPortal(bool orange)
     {
-        // Cleared here and only set again through nothing shown in this file; reload goes through
-        // WeaponCreation.CanSword.
+        // Cleared here; ProjectileAgain sets it again when the shot is destroyed.
         can_portal = false;
         Rigidbody newPortal;
         Vector2 offset;
