@@ -24,7 +24,7 @@ public class HealthSystem : MonoBehaviour
     public AudioClip lowHealth;
     public Text Health;
     WeaponCreation wc;
-    Movement inputAllowed;
+    Movement mv;
     bool notLow = true;
 
     // Start is called before the first frame update
@@ -32,7 +32,7 @@ public class HealthSystem : MonoBehaviour
     {
         renderer = GetComponent<SpriteRenderer>();
         wc = GetComponent<WeaponCreation>();
-        inputAllowed = GetComponent<Movement>();
+        mv = GetComponent<Movement>();
         CurrHealth = MaxHealth;
         if (Health != null) {
           Health.text = "Health: " + CurrHealth.ToString();
@@ -128,8 +128,8 @@ public class HealthSystem : MonoBehaviour
 
   IEnumerator DamageResponse(float Horizontal, float Vertical) {
     Invincible = true;
-    if (inputAllowed != null) {
-      inputAllowed.DisableMovement = true;
+    if (mv != null) {
+      mv.DisableMovement = true;
     }
     
     var t = 0f;
@@ -147,8 +147,8 @@ public class HealthSystem : MonoBehaviour
 
     renderer.color = Color.white;
     Invincible = false;
-    if (inputAllowed != null) {
-      inputAllowed.DisableMovement = false; 
+    if (mv != null) {
+      mv.DisableMovement = false; 
     }
     if (CompareTag("player")) {
       wc.CanSword();

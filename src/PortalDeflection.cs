@@ -9,14 +9,14 @@ using UnityEngine;
 
 public class PortalDeflection : MonoBehaviour
 {
-    List<Vector3> directions = new List<Vector3>();
+    List<Vector3> corners = new List<Vector3>();
     // Start is called before the first frame update
     void Start()
     {
-       directions.Add(new Vector3(1, 1, 0));
-       directions.Add(new Vector3(-1, 1, 0));
-       directions.Add(new Vector3(-1, -1, 0));
-       directions.Add(new Vector3(1, -1, 0));
+       corners.Add(new Vector3(1, 1, 0));
+       corners.Add(new Vector3(-1, 1, 0));
+       corners.Add(new Vector3(-1, -1, 0));
+       corners.Add(new Vector3(1, -1, 0));
     }
 
     void OnTriggerEnter(Collider collision) {
@@ -26,7 +26,7 @@ public class PortalDeflection : MonoBehaviour
             // The starting value of 50 lets the first corner be taken as closest. A later corner
             // within 0.05 of the best distance so far destroys the object as an ambiguous hit.
             float closestDist = 50;
-            foreach (Vector3 corner in directions) {
+            foreach (Vector3 corner in corners) {
                 Vector3 ballPos = collision.transform.position;
                 Vector3 cornerPos = transform.position+corner;
                 float dist = Vector3.Distance(cornerPos, ballPos);
