@@ -70,9 +70,7 @@ public static class Room
     /// </summary>
     public static void Build()
     {
-        GameObject camera = new GameObject { name = "Main Camera", tag = "MainCamera" };
-        camera.AddComponent<Camera>();
-        camera.transform.position = new Vector3(7.5f, 5, -10);
+        MainCamera();
         for (int x = 0; x < 16; x++) {
             Make("Wall", "Wall", x, 0, true);
             Make("Wall", "Wall", x, 10, true);
@@ -95,6 +93,17 @@ public static class Room
         drops.heart = Pickup("Heart", "heart");
         drops.bomb = Pickup("Bomb", "bomb");
         drops.rupee = Pickup("Rupee", "rupee");
+    }
+
+    /// <summary>
+    /// The camera over the room, at its centre.
+    /// </summary>
+    public static GameObject MainCamera()
+    {
+        GameObject camera = new GameObject { name = "Main Camera", tag = "MainCamera" };
+        camera.AddComponent<Camera>();
+        camera.transform.position = new Vector3(7.5f, 5, -10);
+        return camera;
     }
 
     public static string Status()

@@ -21,9 +21,7 @@ public abstract class Stage
 
     void MakeCamera()
     {
-        camera = new GameObject { tag = "MainCamera" };
-        camera.AddComponent<Camera>();
-        camera.transform.position = new Vector3(7.5f, 5, -10);
+        camera = Room.MainCamera();
     }
 
     /// <summary>
